@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GUIGameInfo : MonoBehaviour {
+
+	void OnEnable () {
+		GameReference.hasOneGUI = true;
+	}
+
+	void OnDisable () {
+		GameReference.hasOneGUI = false;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GUIGenericButtonClose : MonoBehaviour {
+    public GameObject guiToDeactivate;
+
+    void OnMouseDown () {
+        AudioController.playSoundEffect(7);
+        guiToDeactivate.SetActive(false);
+    }
+}

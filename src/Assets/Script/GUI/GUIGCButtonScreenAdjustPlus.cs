@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GUIGCButtonScreenAdjustPlus : MonoBehaviour
+{
+    public void OnMouseDown()
+    {
+        AudioController.playSoundEffect(1);
+
+        GUIGCButtonScreenAdjust.t = Time.time;
+
+        if (Camera.main.orthographicSize - 0.1f > 6)
+            Camera.main.orthographicSize -= 0.1f;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GUIISButtonGameCredits : MonoBehaviour
+{
+    void OnMouseDown()
+    {
+        AudioController.playSoundEffect(1);
+        EndingController.mayClose = true;
+        Application.LoadLevel("GameEnding");
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GUIISButtonGameDeveloper : MonoBehaviour
+{
+    void OnMouseDown() 
+    {
+        Application.LoadLevel("GameLevelCreator");
+    }
+}

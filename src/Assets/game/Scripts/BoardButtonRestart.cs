@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BoardButtonRestart : MonoBehaviour 
+{
+	void OnMouseDown()
+    {
+        GameReference.gameController.RestartLevel();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BoardButtonFinalize : MonoBehaviour 
+{
+
+    void OnMouseDown()
+    {
+        GameReference.gameController.finalizeLevel();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonGameEndingClose : MonoBehaviour 
+{
+    void OnMouseDown()
+    {
+        Application.LoadLevel("Game");
+    }
+}

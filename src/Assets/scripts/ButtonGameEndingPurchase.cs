@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonGameEndingPurchase : MonoBehaviour {
+
+    void OnMouseDown()
+    {
+        
+    }
+}
