@@ -26,32 +26,11 @@ namespace UnityEngine
             get { Vector3 s = transform.lossyScale; return new Vector2(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2); }
         }
 
-        // the point in the box's own axes, from its centre
-        internal Vector2 Local(Vector2 point)
-        {
-            Vector2 d = point - Centre;
-            float c = (float)Math.Cos(-Angle), s = (float)Math.Sin(-Angle);
-            return new Vector2(d.x * c - d.y * s, d.x * s + d.y * c);
-        }
-
         internal override bool Contains(Vector2 point)
         {
-            Vector2 p = Local(point), h = HalfSize;
-            return Math.Abs(p.x) <= h.x && Math.Abs(p.y) <= h.y;
-        }
-
-        internal Vector2[] Corners()
-        {
-            Vector2 h = HalfSize, c = Centre;
-            float cos = (float)Math.Cos(Angle), sin = (float)Math.Sin(Angle);
-            Vector2[] corners = new Vector2[4];
-            float[] sx = { -1, 1, 1, -1 }, sy = { -1, -1, 1, 1 };
-            for (int i = 0; i < 4; i++)
-            {
-                float x = sx[i] * h.x, y = sy[i] * h.y;
-                corners[i] = new Vector2(c.x + x * cos - y * sin, c.y + x * sin + y * cos);
-            }
-            return corners;
+            Vector2 d = point - Centre, h = HalfSize;
+            float c = (float)Math.Cos(-Angle), s = (float)Math.Sin(-Angle);
+            return Math.Abs(d.x * c - d.y * s) <= h.x && Math.Abs(d.x * s + d.y * c) <= h.y;
         }
     }
 
@@ -77,6 +56,15 @@ namespace UnityEngine
 
     static class Physics2D
     {
+        // a collider's place in the world for one step
+        struct Shape
+        {
+            public Collider2D collider;
+            public Vector2 centre, half;
+            public float angle, radius, minX, maxX, minY, maxY;
+            public bool circle;
+        }
+
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         internal static void Reset() { touching = new HashSet<(Collider2D, Collider2D)>(); }
@@ -92,16 +80,36 @@ namespace UnityEngine
             return list;
         }
 
+        static Shape ShapeOf(Collider2D c)
+        {
+            Shape s = new Shape { collider = c, centre = c.Centre, angle = c.Angle };
+            if (c is CircleCollider2D circle)
+            {
+                s.circle = true;
+                s.radius = circle.WorldRadius;
+                s.half = new Vector2(s.radius, s.radius);
+            }
+            else
+            {
+                s.half = ((BoxCollider2D)c).HalfSize;
+                s.radius = (float)Math.Sqrt(s.half.x * s.half.x + s.half.y * s.half.y);
+            }
+            s.minX = s.centre.x - s.radius; s.maxX = s.centre.x + s.radius;
+            s.minY = s.centre.y - s.radius; s.maxY = s.centre.y + s.radius;
+            return s;
+        }
+
         internal static void Step()
         {
             List<Collider2D> colliders = ActiveColliders();
+            Shape[] shapes = colliders.ConvertAll(ShapeOf).ToArray();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             List<(Collider2D, Collider2D, string)> messages = new List<(Collider2D, Collider2D, string)>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            for (int i = 0; i < shapes.Length; i++)
+                for (int j = i + 1; j < shapes.Length; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    if (a.go == b.go || !Overlap(a, b))
+                    Collider2D a = shapes[i].collider, b = shapes[j].collider;
+                    if (a.go == b.go || !Overlap(shapes[i], shapes[j]))
                         continue;
                     now.Add((a, b));
                     bool trigger = a.isTrigger || b.isTrigger;
@@ -145,32 +153,45 @@ namespace UnityEngine
             return best;
         }
 
-        static bool Overlap(Collider2D a, Collider2D b)
+        static bool Overlap(Shape a, Shape b)
         {
-            if (a is CircleCollider2D ca && b is CircleCollider2D cb)
-                return Vector2.Distance(ca.Centre, cb.Centre) < ca.WorldRadius + cb.WorldRadius;
-            if (a is BoxCollider2D ba && b is BoxCollider2D bb)
-                return !Separated(ba.Corners(), bb.Corners(), ba.Angle) && !Separated(ba.Corners(), bb.Corners(), bb.Angle);
-            BoxCollider2D box = a as BoxCollider2D ?? (BoxCollider2D)b;
-            CircleCollider2D circle = a as CircleCollider2D ?? (CircleCollider2D)b;
-            Vector2 p = box.Local(circle.Centre), h = box.HalfSize;
-            float dx = Math.Max(Math.Abs(p.x) - h.x, 0), dy = Math.Max(Math.Abs(p.y) - h.y, 0);
-            return dx * dx + dy * dy < circle.WorldRadius * circle.WorldRadius;
+            if (a.maxX <= b.minX || b.maxX <= a.minX || a.maxY <= b.minY || b.maxY <= a.minY)
+                return false;
+            if (a.circle && b.circle)
+                return Vector2.Distance(a.centre, b.centre) < a.radius + b.radius;
+            if (!a.circle && !b.circle)
+                return !Separated(a, b, a.angle) && !Separated(a, b, b.angle);
+            Shape box = a.circle ? b : a, circle = a.circle ? a : b;
+            Vector2 p = Local(box, circle.centre);
+            float dx = Math.Max(Math.Abs(p.x) - box.half.x, 0), dy = Math.Max(Math.Abs(p.y) - box.half.y, 0);
+            return dx * dx + dy * dy < circle.radius * circle.radius;
+        }
+
+        // a point in the box's own axes, from its centre
+        static Vector2 Local(Shape box, Vector2 point)
+        {
+            Vector2 d = point - box.centre;
+            float c = (float)Math.Cos(-box.angle), s = (float)Math.Sin(-box.angle);
+            return new Vector2(d.x * c - d.y * s, d.x * s + d.y * c);
         }
 
         // separating axis test on the two axes of a box turned by angle
-        static bool Separated(Vector2[] first, Vector2[] second, float angle)
+        static bool Separated(Shape a, Shape b, float angle)
         {
-            Vector2[] axes = { new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)), new Vector2(-(float)Math.Sin(angle), (float)Math.Cos(angle)) };
-            foreach (Vector2 axis in axes)
-            {
-                float minA = float.MaxValue, maxA = float.MinValue, minB = float.MaxValue, maxB = float.MinValue;
-                foreach (Vector2 p in first) { float d = p.x * axis.x + p.y * axis.y; minA = Math.Min(minA, d); maxA = Math.Max(maxA, d); }
-                foreach (Vector2 p in second) { float d = p.x * axis.x + p.y * axis.y; minB = Math.Min(minB, d); maxB = Math.Max(maxB, d); }
-                if (maxA <= minB || maxB <= minA)
-                    return true;
-            }
-            return false;
+            float cos = (float)Math.Cos(angle), sin = (float)Math.Sin(angle);
+            return Separated(a, b, cos, sin) || Separated(a, b, -sin, cos);
+        }
+
+        static bool Separated(Shape a, Shape b, float x, float y)
+        {
+            return Math.Abs((b.centre.x - a.centre.x) * x + (b.centre.y - a.centre.y) * y) >= Extent(a, x, y) + Extent(b, x, y);
+        }
+
+        // half the width of a box measured along an axis
+        static float Extent(Shape box, float x, float y)
+        {
+            float cos = (float)Math.Cos(box.angle), sin = (float)Math.Sin(box.angle);
+            return box.half.x * Math.Abs(cos * x + sin * y) + box.half.y * Math.Abs(-sin * x + cos * y);
         }
     }
 }
