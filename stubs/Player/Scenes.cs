@@ -357,14 +357,15 @@ static class Scenes
         gameController.timeText = timeText;
         gameController.guiGameMessage = guiGameMessage;
         gameController.graduateLevel = graduateLevel;
+        action.gameController = gameController;
 
         SpriteRenderer[] buttonsImage = new SpriteRenderer[18];
 
         // language choice
         GameObject guiLanguage = Make("GUILanguage", null, 3.2f, 3.2f, -5);
-        Button<GUIGLButtonLanguageEnglish>("ButtonEnglish", guiLanguage.transform, 3.2f, 4.8f, -6, "FlagEnglish");
-        Button<GUIGLButtonLanguagePortuguese>("ButtonPortuguese", guiLanguage.transform, 3.2f, 3.2f, -6, "FlagPortuguese");
-        Button<GUIGLButtonLanguageJaponese>("ButtonJapanese", guiLanguage.transform, 3.2f, 1.6f, -6, "FlagJapanese");
+        Button<GUIGLButtonLanguageEnglish>("ButtonEnglish", guiLanguage.transform, 3.2f, 4.8f, -6.5f, "FlagEnglish");
+        Button<GUIGLButtonLanguagePortuguese>("ButtonPortuguese", guiLanguage.transform, 3.2f, 3.2f, -6.5f, "FlagPortuguese");
+        Button<GUIGLButtonLanguageJaponese>("ButtonJapanese", guiLanguage.transform, 3.2f, 1.6f, -6.5f, "FlagJapanese");
         guiLanguage.SetActive(false);
         gameController.guiLanguage = guiLanguage;
 
@@ -434,6 +435,7 @@ static class Scenes
         duringGameConfig.MusicOptions = musicObject;
         guiDuringGameConfig.SetActive(false);
         gameController.guiDuringGameConfig = guiDuringGameConfig;
+        action.guiDuringGameConfig = guiDuringGameConfig;
 
         // level navigator: a group of buttons for each rank
         GameObject guiLevelNavigator = Make("GUILevelNavigator", null, 3.2f, 3.2f, -7);
