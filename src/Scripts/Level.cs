@@ -296,19 +296,19 @@ for (int index = 0; index < 25; index++)
 					level += "05";
 
 				var angle = piece.transform.rotation;
-				var angleset = (int)(angle.w * 10);
+				var angleset = Mathf.RoundToInt(angle.eulerAngles.z / 90f) % 4;
 				switch (angleset)
 				{
-					case 10:
+					case 0:
 						level += "e";
 						break;
-					case -7:
+					case 1:
 						level += "n";
 						break;
-					case 0:
+					case 2:
 						level += "w";
 						break;
-					case 7:
+					case 3:
 						level += "s";
 						break;
 					default:

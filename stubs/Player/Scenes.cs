@@ -405,33 +405,33 @@ static class Scenes
         guiGameConfig.SetActive(false);
         gameController.guiGameConfig = guiGameConfig;
 
-        // pause during play
+        // pause during play, above and below the board so that its pieces can still be picked
         GameObject guiDuringGameConfig = Make("GUIDuringGameConfig", null, 3.2f, 3.2f, -5);
         UIDuringGameConfig duringGameConfig = guiDuringGameConfig.AddComponent<UIDuringGameConfig>();
         duringGameConfig.gameController = gameController;
         TextMesh levelText = levelField.GetComponent<TextMesh>();
-        GUIDGCButtonGameContinue gameContinue = Button<GUIDGCButtonGameContinue>("ButtonDuringGameContinue", guiDuringGameConfig.transform, 3.2f, 6.4f, -6, null);
+        GUIDGCButtonGameContinue gameContinue = Button<GUIDGCButtonGameContinue>("ButtonDuringGameContinue", guiDuringGameConfig.transform, 3.2f, 8.1f, -6, null);
         gameContinue.levelText = levelText;
         buttonsImage[11] = gameContinue.GetComponent<SpriteRenderer>();
-        GUIDGCButtonLevelPrior levelPrior = Button<GUIDGCButtonLevelPrior>("ButtonLevelPrior", guiDuringGameConfig.transform, 1.2f, 4.8f, -6, null);
+        GUIDGCButtonLevelPrior levelPrior = Button<GUIDGCButtonLevelPrior>("ButtonLevelPrior", guiDuringGameConfig.transform, 0.8f, 8.1f, -6, null);
         levelPrior.levelText = levelText;
         buttonsImage[15] = levelPrior.GetComponent<SpriteRenderer>();
-        GUIDGCButtonLevelNext levelNext = Button<GUIDGCButtonLevelNext>("ButtonLevelNext", guiDuringGameConfig.transform, 5.2f, 4.8f, -6, null);
+        GUIDGCButtonLevelNext levelNext = Button<GUIDGCButtonLevelNext>("ButtonLevelNext", guiDuringGameConfig.transform, 5.6f, 8.1f, -6, null);
         levelNext.levelText = levelText;
         buttonsImage[16] = levelNext.GetComponent<SpriteRenderer>();
-        buttonsImage[12] = Button<GUIDGCButtonStartScreen>("ButtonStartScreen", guiDuringGameConfig.transform, 3.2f, 3.2f, -6, null).GetComponent<SpriteRenderer>();
-        GUIGCButtonMusicToggle musicToggleDuringGame = Button<GUIGCButtonMusicToggle>("ButtonMusicToggleDuringGame", guiDuringGameConfig.transform, 3.2f, 1.6f, -6, null);
+        buttonsImage[12] = Button<GUIDGCButtonStartScreen>("ButtonStartScreen", guiDuringGameConfig.transform, 0f, -1.3f, -6, null).GetComponent<SpriteRenderer>();
+        GUIGCButtonMusicToggle musicToggleDuringGame = Button<GUIGCButtonMusicToggle>("ButtonMusicToggleDuringGame", guiDuringGameConfig.transform, 1.6f, -1.3f, -6, null);
         musicToggleDuringGame.sprite = new Sprite[2];
         buttonsImage[4] = musicToggleDuringGame.GetComponent<SpriteRenderer>();
-        GameObject musicObject = Make("MusicOptions", guiDuringGameConfig.transform, 3.2f, 0f, -6);
+        GameObject musicObject = Make("MusicOptions", guiDuringGameConfig.transform, 4.8f, -1.3f, -6);
         MusicOptions musicOptions = musicObject.AddComponent<MusicOptions>();
-        SpriteRenderer musicLabel = Image(Make("LabelMusic", musicObject.transform, 3.2f, 0.8f, -6), null);
-        musicOptions.buttonPrior = Button<GUIDGCMusicOptionsButtonPrior>("ButtonMusicPrior", musicObject.transform, 1.2f, 0f, -6, "Prior").gameObject;
+        SpriteRenderer musicLabel = Image(Make("LabelMusic", musicObject.transform, 4.8f, -0.7f, -6), null);
+        musicOptions.buttonPrior = Button<GUIDGCMusicOptionsButtonPrior>("ButtonMusicPrior", musicObject.transform, 3.2f, -1.3f, -6, "Prior").gameObject;
         musicOptions.buttonPrior.GetComponent<GUIDGCMusicOptionsButtonPrior>().musicOptions = musicOptions;
-        musicOptions.buttonForward = Button<GUIDGCMusicOptionsButtonForward>("ButtonMusicForward", musicObject.transform, 5.2f, 0f, -6, "Forward").gameObject;
+        musicOptions.buttonForward = Button<GUIDGCMusicOptionsButtonForward>("ButtonMusicForward", musicObject.transform, 6.4f, -1.3f, -6, "Forward").gameObject;
         musicOptions.buttonForward.GetComponent<GUIDGCMusicOptionsButtonForward>().musicOptions = musicOptions;
-        musicOptions.textMusicList = Text(Make("TextMusicList", musicObject.transform, 3.2f, 0.3f, -6), string.Empty);
-        musicOptions.textMusicName = Text(Make("TextMusicName", musicObject.transform, 3.2f, -0.3f, -6), string.Empty);
+        musicOptions.textMusicList = Text(Make("TextMusicList", musicObject.transform, 4.8f, -1.1f, -6), string.Empty);
+        musicOptions.textMusicName = Text(Make("TextMusicName", musicObject.transform, 4.8f, -1.6f, -6), string.Empty);
         duringGameConfig.MusicOptions = musicObject;
         guiDuringGameConfig.SetActive(false);
         gameController.guiDuringGameConfig = guiDuringGameConfig;

@@ -193,6 +193,7 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int value) => Math.Abs(value);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+        public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 
         public static float MoveTowards(float current, float target, float maxDelta)
         {
