@@ -41,6 +41,24 @@ public sealed class Session : IDisposable
         return output.ToString().Substring(from);
     }
 
+    // the lines of show that hold the text
+    public string[] Show(string text)
+    {
+        return Do("show " + text).Split('\n', StringSplitOptions.RemoveEmptyEntries).Where(l => l.Contains(text)).ToArray();
+    }
+
+    // the number that a shown text mesh holds
+    public int Number(string name)
+    {
+        string line = Show(name)[0];
+        return int.Parse(line.Substring(line.IndexOf("text \"") + 6).TrimEnd('"'));
+    }
+
+    public static readonly string[] Level0Solved =
+    {
+        "click 3.2 6.4", "wait 0.3", "click 3.2 6.4", "wait 0.3", "click 3.2 6.4", "wait 0.3", "click 3.2 0", "wait 0.3",
+    };
+
     public static Session InMenu(string language = "eng", params string[] prefsLines)
     {
         Session s = new Session(prefsLines.Append("string\tDZPLanguage\t" + language).ToArray());
