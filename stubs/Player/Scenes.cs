@@ -495,6 +495,7 @@ static class Scenes
         dancing.leftPosX = 0.8f;
         dancing.rightPosX = 5.6f;
         dancing.speed = 1f;
+        Button<GUIGenericButtonClose>("ButtonGameInfoClose", guiGameInfo.transform, 3.2f, 0f, -7.1f, "Close").guiToDeactivate = guiGameInfo;
         guiGameInfo.SetActive(false);
         title.AddComponent<FieldTitlePuzzle>().guiGameInfo = guiGameInfo;
 

@@ -62,7 +62,7 @@ public sealed class Session : IDisposable
     public static Session InMenu(string language = "eng", params string[] prefsLines)
     {
         Session s = new Session(prefsLines.Append("string\tDZPLanguage\t" + language).ToArray());
-        s.Do("wait 8");
+        s.Do("wait 10");
         return s;
     }
 
