@@ -194,6 +194,26 @@ public class PlayTests
     }
 
     [Fact]
+    public void DeveloperKeysChangeTheLevelTimeBonusBugsAndCheckTheConnections()
+    {
+        using Session s = Session.InMenu("eng", "int\tDZPLevel\t40");
+        s.Do("click ButtonContinue", "wait 0.5");
+        int time = s.Number("TextFieldTime");
+        s.Do("key UpArrow", "key UpArrow", "key DownArrow");
+        Assert.InRange(s.Number("TextFieldTime"), time + 14, time + 15);
+        s.Do("key U");
+        Assert.EndsWith("sprite ActionUnlock", s.Show("ActionImage")[0]);
+        s.Do("key B");
+        Assert.EndsWith("sprite ActionDestroy", s.Show("ActionImage")[0]);
+        string fly = s.Show("Fly(Clone)")[0];
+        s.Do("key O", "key O");
+        Assert.NotEqual(fly.Substring(fly.IndexOf(" rot ")), s.Show("Fly(Clone)")[0].Substring(fly.IndexOf(" rot ")));
+        Assert.Contains("sound: 02_Error", s.Do("key Return", "wait 1"));
+        s.Do("key LeftShift RightArrow", "key LeftArrow");
+        Assert.Equal(44, s.Number("TextFieldLevel"));
+    }
+
+    [Fact]
     public void ScenesPlayTheirTracksAndActionsTheirSounds()
     {
         using Session s = new Session("string\tDZPLanguage\teng");
