@@ -499,6 +499,8 @@ static class Scenes
         guiGameInfo.SetActive(false);
         title.AddComponent<FieldTitlePuzzle>().guiGameInfo = guiGameInfo;
 
+        new GameObject("EasterEgg").AddComponent<EasterEgg>();
+
         if (levelCreator)
             LevelCreator(gameController, level, board);
 
