@@ -488,13 +488,6 @@ static class Scenes
         GameObject guiGameInfo = Make("GUIGameInfo", null, 3.2f, 3.2f, -7);
         Image(guiGameInfo, "GameInfo");
         guiGameInfo.AddComponent<GUIGameInfo>();
-        GameObject dragon = Make("InfoDragon", guiGameInfo.transform, 3.2f, 1f, -7.1f);
-        Image(dragon, "Dragon");
-        DancingObject dancing = dragon.AddComponent<DancingObject>();
-        dancing.gObject = dragon.transform;
-        dancing.leftPosX = 0.8f;
-        dancing.rightPosX = 5.6f;
-        dancing.speed = 1f;
         Button<GUIGenericButtonClose>("ButtonGameInfoClose", guiGameInfo.transform, 3.2f, 0f, -7.1f, "Close").guiToDeactivate = guiGameInfo;
         guiGameInfo.SetActive(false);
         title.AddComponent<FieldTitlePuzzle>().guiGameInfo = guiGameInfo;
