@@ -197,7 +197,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { CheckAlive(); return go; } }
         public Transform transform => gameObject.transform;
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);

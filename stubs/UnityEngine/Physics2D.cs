@@ -51,7 +51,6 @@ namespace UnityEngine
         internal Collider2D other;
 
         public GameObject gameObject => other.gameObject;
-        public Collider2D collider => other;
     }
 
     static class Physics2D
