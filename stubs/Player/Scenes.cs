@@ -249,14 +249,15 @@ static class Scenes
             PiecePrefab("PecaCruz", penalty, ("Connector_E", east, 1), ("Connector_W", west, 0), ("Connector_N", north, 3), ("Connector_S", south, 2)),
         };
 
-        GameObject crumbling = Make("Crumb", null, 0, 0, 0.5f);
-        crumbling.tag = "Crumb";
-        Image(crumbling, "Crumb0");
-        Circle(crumbling, 0.3f, true);
-        crumbling.AddComponent<Crumb>().crumbling = Make("Crumbling", crumbling.transform, 0, 0, 0.4f);
-        Image(crumbling.GetComponent<Crumb>().crumbling, "Crumbling");
+        GameObject crumb = Make("Crumb", null, 0, 0, 0.5f);
+        crumb.tag = "Crumb";
+        Image(crumb, "Crumb0");
+        Circle(crumb, 0.3f, true);
+        GameObject crumbling = Make("Crumbling", crumb.transform, 0, 0, 0.4f);
+        Image(crumbling, "Crumbling");
+        crumb.AddComponent<Crumb>().crumbling = crumbling;
         CrumbCreator crumbCreator = new GameObject("CrumbCreator").AddComponent<CrumbCreator>();
-        crumbCreator.crumb = Prefab(crumbling);
+        crumbCreator.crumb = Prefab(crumb);
         crumbCreator.sprite = Sprites("Crumb", 3);
 
         GameObject spot = new GameObject("Spot");
