@@ -136,10 +136,7 @@ namespace UnityEngine
         {
             if (to.destroyed || to.go.destroyed)
                 return;
-            object argument = message == "OnCollisionEnter2D" ? new Collision2D { other = other } : (object)other;
-            foreach (Component c in to.go.components.ToArray())
-                if (c is MonoBehaviour behaviour && !behaviour.destroyed && to.go.activeInHierarchy)
-                    PlayerLoop.Send(behaviour, message, argument);
+            PlayerLoop.SendToObject(to.go, message, message == "OnCollisionEnter2D" ? new Collision2D { other = other } : (object)other);
         }
 
         // the collider at that point nearest the camera (smallest z)

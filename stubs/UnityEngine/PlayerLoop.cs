@@ -104,11 +104,11 @@ namespace UnityEngine
             }
         }
 
-        static void SendToObject(GameObject g, string message)
+        internal static void SendToObject(GameObject g, string message, object argument = null)
         {
             foreach (Component c in g.components.ToArray())
                 if (c is MonoBehaviour behaviour && !behaviour.destroyed && g.activeInHierarchy)
-                    Send(behaviour, message);
+                    Send(behaviour, message, argument);
         }
 
         internal static void Wake(MonoBehaviour behaviour)
