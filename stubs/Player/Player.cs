@@ -80,7 +80,7 @@ public class Player
                     Frame();
                     break;
                 case "quit":
-                    Running = false;
+                    Quit();
                     break;
                 default:
                     output.WriteLine("unknown command: " + words[0] + " (click NAME | click X Y | drag X1 Y1 X2 Y2 | key NAME... | wait SECONDS | show [TEXT] | quit)");
@@ -101,7 +101,14 @@ public class Player
             return;
         PlayerLoop.Frame();
         if (PlayerLoop.quit)
-            Running = false;
+            Quit();
+    }
+
+    // as the Unity player quitting: OnDisable for the scene's active objects, then the end
+    void Quit()
+    {
+        PlayerLoop.DisableScene();
+        Running = false;
     }
 
     void Click(string name)

@@ -1,4 +1,4 @@
-// The start: the stand-in for the Unity player, reading one command a line from standard input.
+// The start: the stand-in for the Unity player, reading one command a line from standard input; its end quits.
 using System;
 
 static class Program
@@ -10,5 +10,6 @@ static class Program
         string line;
         while (player.Running && (line = Console.ReadLine()) != null)
             player.Execute(line);
+        player.Execute("quit");
     }
 }

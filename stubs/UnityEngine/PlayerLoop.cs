@@ -246,13 +246,19 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void LoadScene(string name)
+        // the scene's active objects get OnDisable, as when the scene is left or the application quits
+        internal static void DisableScene()
         {
             List<GameObject> old = new List<GameObject>();
             foreach (GameObject g in objects.ToArray())
                 if (!g.destroyed && g.activeInHierarchy)
                     old.Add(g);
             Disable(old);
+        }
+
+        internal static void LoadScene(string name)
+        {
+            DisableScene();
             foreach (GameObject g in objects)
                 MarkDestroyed(g);
             objects.Clear();

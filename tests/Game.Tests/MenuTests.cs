@@ -188,10 +188,11 @@ public class MenuTests
     }
 
     [Fact]
-    public void QuitEndsThePlayer()
+    public void QuitEndsThePlayerAndSavesTheMovesPlayed()
     {
-        using Session s = Session.InMenu();
-        s.Do("click ButtonQuit");
+        using Session s = Session.InMenu("eng", "int\tDZPMoves\t10");
+        s.Do("click ButtonContinue", "wait 1", "click ButtonRankClose", "click 3.2 6.4", "wait 0.3", "key Escape", "click ButtonStartScreen", "click ButtonQuit");
         Assert.False(s.Running);
+        Assert.Equal(11, PlayerPrefs.GetInt("DZPMoves"));
     }
 }
