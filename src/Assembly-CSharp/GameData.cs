@@ -25,8 +25,8 @@ public class GameData : MonoBehaviour {
         print("GameReference.gameController.TimeCount: " + GameReference.gameController.TimeCount);
 
         levelReached.text = PlayerPrefs.GetInt(SaveController.LEVELREACHED).ToString();
-        moveAvarage.text = (GameReference.gameController.MovesCount / (SaveController.levelReached + 1)).ToString();
-        timeAvarage.text = ((int)(GameReference.gameController.TimeCount / (SaveController.levelReached + 1))).ToString();
+        moveAvarage.text = (GameReference.gameController.MovesCount / (PlayerPrefs.GetInt(SaveController.LEVELREACHED) + 1)).ToString();
+        timeAvarage.text = ((int)(GameReference.gameController.TimeCount / (PlayerPrefs.GetInt(SaveController.LEVELREACHED) + 1))).ToString();
         smudge.SetActive(PlayerPrefs.GetInt(SaveController.EASTEREGG) == 1 ? true : false);
 		GameReference.hasOneGUI = true;
     }

@@ -42,6 +42,7 @@ public class SaveController : MonoBehaviour {
         fatalities = PlayerPrefs.GetInt(FATALITIES);
         moves = PlayerPrefs.GetInt(MOVES);
         time = PlayerPrefs.GetInt(TIME);
+        easterEgg = PlayerPrefs.GetInt(EASTEREGG) == 1;
     }
 
     public static void updateLevelBasedSaves()

@@ -181,6 +181,7 @@ public class GameController : MonoBehaviour
             {
                 guiDuringGameConfig.SetActive(true);
                 State = State.ConfiguringDuringPlay;
+                Level.temporaryLevel = Level.CurrentIndexLevel;
             }
 
             if (State == State.GameEnding)

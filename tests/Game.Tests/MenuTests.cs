@@ -60,6 +60,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void PausedAndContinuedWithEscapeLaysTheLevelChosenAsTheButtonsDo()
+    {
+        using Session s = Session.InMenu("eng", "int\tDZPLevel\t5", "int\tDZPLevelReached\t5");
+        s.Do("click ButtonContinue", "wait 0.5", "key Escape");
+        for (int i = 0; i < 5; i++)
+            s.Do("click ButtonLevelPrior");
+        s.Do("key Escape", "wait 0.1");
+        Assert.Contains("PecaFim(Clone) (3.2, 0, 1) rot 180 sprite PecaFim", s.Show("PecaFim"));
+    }
+
+    [Fact]
     public void NavigatorOpensLevelsUpToTheSavedOneAndLaysTheChosenLevel()
     {
         using Session s = Session.InMenu("eng", "int\tDZPLevel\t23");
@@ -93,6 +104,17 @@ public class MenuTests
         Assert.Single(s.Show("DataSmudge"));
         s.Do("click ButtonGameDataClose");
         Assert.Empty(s.Show("DataMoves"));
+    }
+
+    [Fact]
+    public void GameDataAveragesDivideByTheLevelReachedInThisRun()
+    {
+        using Session s = Session.InMenu("eng", "int\tDZPMoves\t100");
+        s.Do("click ButtonPlay", "wait 0.5", "click ButtonRankClose");
+        s.Do(Session.Level0Solved);
+        s.Do("click BoardButtonFinalize", "wait 6", "click BoardButtonAction", "click TextFieldTime");
+        Assert.Equal(1, s.Number("DataLevelReached"));
+        Assert.Equal(52, s.Number("DataMoveAverage"));
     }
 
     [Fact]
@@ -170,6 +192,14 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("DZPEasterEgg"));
         s.Do("wait 3", "click Frog(Clone)");
         Assert.Equal(2, s.Number("TextFieldLevel"));
+    }
+
+    [Fact]
+    public void TheEasterEggFoundBeforeIsReadBackAtTheNextStart()
+    {
+        using Session s = Session.InMenu("eng", "int\tDZPEasterEgg\t1", "int\tDZPLevel\t51", "int\tDZPLevelReached\t51");
+        s.Do("click ButtonContinue", "wait 3", "click BoardButtonAction", "click Frog(Clone)");
+        Assert.Equal(53, s.Number("TextFieldLevel"));
     }
 
     [Fact]

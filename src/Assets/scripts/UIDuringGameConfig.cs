@@ -18,7 +18,7 @@ public class UIDuringGameConfig : MonoBehaviour
 	{
 		if (Input.GetKeyUp(KeyCode.Escape)) 
 		{
-			GameObject.Find("GameController").GetComponent<GameController>().continueDuringGame();
+			GameObject.Find("ButtonDuringGameContinue").GetComponent<GUIDGCButtonGameContinue>().OnMouseDown();
 		}
 	}
 }
