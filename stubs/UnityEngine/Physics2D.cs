@@ -28,9 +28,8 @@ namespace UnityEngine
 
         internal override bool Contains(Vector2 point)
         {
-            Vector2 d = point - Centre, h = HalfSize;
-            float c = (float)Math.Cos(-Angle), s = (float)Math.Sin(-Angle);
-            return Math.Abs(d.x * c - d.y * s) <= h.x && Math.Abs(d.x * s + d.y * c) <= h.y;
+            Vector2 p = Physics2D.Local(Centre, Angle, point), h = HalfSize;
+            return Math.Abs(p.x) <= h.x && Math.Abs(p.y) <= h.y;
         }
     }
 
@@ -158,16 +157,16 @@ namespace UnityEngine
             if (!a.circle && !b.circle)
                 return !Separated(a, b, a.angle) && !Separated(a, b, b.angle);
             Shape box = a.circle ? b : a, circle = a.circle ? a : b;
-            Vector2 p = Local(box, circle.centre);
+            Vector2 p = Local(box.centre, box.angle, circle.centre);
             float dx = Math.Max(Math.Abs(p.x) - box.half.x, 0), dy = Math.Max(Math.Abs(p.y) - box.half.y, 0);
             return dx * dx + dy * dy < circle.radius * circle.radius;
         }
 
-        // a point in the box's own axes, from its centre
-        static Vector2 Local(Shape box, Vector2 point)
+        // a point in a box's own axes, from its centre
+        internal static Vector2 Local(Vector2 centre, float angle, Vector2 point)
         {
-            Vector2 d = point - box.centre;
-            float c = (float)Math.Cos(-box.angle), s = (float)Math.Sin(-box.angle);
+            Vector2 d = point - centre;
+            float c = (float)Math.Cos(-angle), s = (float)Math.Sin(-angle);
             return new Vector2(d.x * c - d.y * s, d.x * s + d.y * c);
         }
 
