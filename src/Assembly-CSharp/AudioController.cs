@@ -24,7 +24,7 @@ public class AudioController : MonoBehaviour {
 			PlayerPrefs.SetInt("DZMayPlay", mayPlay ? 1 : 0);
 			if(mayPlay){
                 if (isShortTrackPlaying)
-                    playShortTrack(1); 
+                    playShortTrack(track); 
                 if (isLongTrackPlaying)
                     playLongTrack(track);
 			}else{

@@ -228,7 +228,7 @@ public class GameController : MonoBehaviour
         }
 
         //debug connect
-        if (Input.GetKeyDown(KeyCode.Return))
+        if (Input.GetKeyDown(KeyCode.Return) && State == State.Playing)
         {
             StartCoroutine(checkConnections());
         }

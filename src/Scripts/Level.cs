@@ -264,7 +264,7 @@ for (int index = 0; index < 25; index++)
 
 	public IEnumerator sealPieces(Piece piece)
 	{
-		yield return (piece.sealer != null);
+		while (piece.sealer == null) yield return null;
 		piece.IsSealed = true;
 	}
 

@@ -39,7 +39,7 @@ public class MessageImageObject : MonoBehaviour
 		}
 	}
 
-	void FixedUpdate()
+	void Update()
 	{
 		if (showEffectSemaphore > 0 && showEffectSemaphore < 4)
 		{

@@ -287,8 +287,9 @@ static class Scenes
         Frog frogScript = frog.AddComponent<Frog>();
         frogScript.type = Bug.Type.Frog;
         frogScript.smudgedImage = Sprites("Smudged", 3);
-        frogScript.smudge = Make("Smudge", frog.transform, 0, 0, -1.1f);
+        frogScript.smudge = new GameObject("Smudged");
         Image(frogScript.smudge, "Smudged0");
+        Prefab(frogScript.smudge);
         InteractionReader frogReader = frog.GetComponentInChildren<InteractionReader>();
         frogReader.canBeShooed = frogReader.destroyedByObject = true;
         foreach (GameObject bug in new[] { beetle, fly, frog })

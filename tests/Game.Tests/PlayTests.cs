@@ -149,7 +149,7 @@ public class PlayTests
             string[] after = s.Show("Peca");
             turned |= after.Any(a => before.Any(b => Place(b) == Place(a) && Turn(b) != Turn(a)));
             carried |= after.Any(a => !before.Any(b => Place(b) == Place(a)));
-            smudged |= after.Any(a => a.Contains("sprite Smudged"));
+            smudged |= s.Show("Smudged(Clone)").Length > 0;
             s.Do("wait 1");
         }
         Assert.True(turned && carried && smudged, $"turned {turned}, carried {carried}, smudged {smudged}");
@@ -197,6 +197,8 @@ public class PlayTests
     public void DeveloperKeysChangeTheLevelTimeBonusBugsAndCheckTheConnections()
     {
         using Session s = Session.InMenu("eng", "int\tDZPLevel\t40");
+        s.Do("key Return", "wait 3");
+        Assert.Empty(s.Show("Peca"));
         s.Do("click ButtonContinue", "wait 0.5");
         int time = s.Number("TextFieldTime");
         s.Do("key UpArrow", "key UpArrow", "key DownArrow");

@@ -27,7 +27,7 @@ public class Beetle : Bug {
         boxCollider.enabled = true;
 
         animator.SetFloat("Speed", 0); //Atualiza para o estado idle (frame com cabeça)
-        yield return new WaitForSeconds (Random.Range (0, 25) / 10);
+        yield return new WaitForSeconds (Random.Range (0, 25) / 10f);
 		boxCollider.enabled = false;
 
 		//Verifica se há alguma piece com um sealer em cima para ser rotacionada
@@ -44,7 +44,7 @@ public class Beetle : Bug {
 			}
 
         }
-        yield return new WaitForSeconds(Random.Range(10, 25) / 10);
+        yield return new WaitForSeconds(Random.Range(10, 25) / 10f);
 
         if (Level.currentIndexLevel < 122)
         {

@@ -73,7 +73,7 @@ public abstract class Bug : MonoBehaviour {
 			animator.speed = speed;
 		}
         int posBase;
-        if (findEmpty)
+        if (findEmpty && System.Array.Exists(board.basePieces, b => b.GetComponent<Base>().sealer == null))
         {
             do
             {
@@ -126,7 +126,7 @@ public abstract class Bug : MonoBehaviour {
 				animator.speed = Random.Range (0.1f, 0.5f);
 			}
 			canMove = false;
-			yield return new WaitForSeconds (Random.Range (waitRangeMin, waitRangeMax) / 10);
+			yield return new WaitForSeconds (Random.Range (waitRangeMin, waitRangeMax) / 10f);
 			canMove = true;
 			if (Level.currentIndexLevel < 122)
 			{
@@ -138,7 +138,7 @@ public abstract class Bug : MonoBehaviour {
 			}
 		}
 		else {
-			yield return new WaitForSeconds (Random.Range (waitRangeMin, waitRangeMax) / 10);
+			yield return new WaitForSeconds (Random.Range (waitRangeMin, waitRangeMax) / 10f);
 		}
 	}
 

@@ -26,7 +26,7 @@ public class BoardButtonAction : MonoBehaviour
             break;
 
             case 2:
-                image.transform.localRotation = new Quaternion (0,0,0,0);
+                image.transform.localRotation = Quaternion.identity;
                 forth = true;
             break;
         }

@@ -71,7 +71,9 @@ public class Frog : Bug {
                     {
                         print ("GetComponent<SpriteRenderer>().sprite: " + GetComponent<SpriteRenderer>().sprite);
                         print ("smudgedImage[0]: " + smudgedImage[0]);
-                        pieces.GetComponent<SpriteRenderer> ().sprite = smudgedImage [Random.Range (0, smudgedImage.Length)];
+                        GameObject newSmudge = Instantiate (smudge);
+                        newSmudge.transform.parent = pieces.transform;
+                        newSmudge.transform.position = new Vector3 (pieces.transform.position.x, pieces.transform.position.y, pieces.transform.position.z - 0.1f);
                         getout = true;
                     }
                 }

@@ -245,7 +245,7 @@ public class Language : MonoBehaviour {
 			string lng = PlayerPrefs.GetString("DZPLanguage");
 			if (lng.Equals(LANG.prt.ToString())) setLanguage(LANG.prt);
 			else if (lng.Equals(LANG.jpn.ToString())) setLanguage(LANG.jpn);
-			else setLanguage(LANG.eng);
+			else if (lng.Equals(LANG.eng.ToString())) setLanguage(LANG.eng);
 		}
 		
 	}

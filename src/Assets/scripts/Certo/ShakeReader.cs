@@ -146,4 +146,9 @@ public class ShakeReader : MonoBehaviour {
 		yield return new WaitForSeconds(4f);
 		ShakeReader.ready2Action = true;
 	}
+
+	void OnDisable()
+	{
+		ShakeReader.ready2Action = true;
+	}
 }
