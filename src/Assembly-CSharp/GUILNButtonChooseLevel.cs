@@ -5,7 +5,7 @@ public class GUILNButtonChooseLevel : MonoBehaviour {
 
     void OnEnable()
     {
-        int saveLevel = int.Parse(GetComponentInChildren<TextMesh>().text.ToString());
+        int saveLevel = int.Parse(GetComponentInChildren<TextMesh>().text);
         if (saveLevel > Level.levelSaved)
             if (saveLevel >= GraduateLevel.graduateLevels[5] && saveLevel < GraduateLevel.graduateLevels[6])
                 GetComponentInChildren<TextMesh>().color = new Color(0.2f, 0.2f, 0.2f);

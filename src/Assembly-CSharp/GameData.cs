@@ -44,7 +44,7 @@ public class GameData : MonoBehaviour {
             PlayerPrefs.SetInt(SaveController.LEVELREACHED, Level.levelSaved);
 
             yield return new WaitForSeconds(0.1f);
-            Penalty.timePenalty = 0 - 1;
+            Penalty.timePenalty = -1;
             Penalty.lostTime = true;
             Penalty.alternativeInitialPoint = fatalitiesCount.transform.position;
             Instantiate(penality);

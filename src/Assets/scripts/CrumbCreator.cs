@@ -26,7 +26,7 @@ public class CrumbCreator : MonoBehaviour {
 
         transform.position = piece.position;
 
-        GameObject newCrumb = Instantiate (crumb) as GameObject;
+        GameObject newCrumb = Instantiate (crumb);
 
         newCrumb.transform.position = piece.position;
         newCrumb.GetComponent<Crumb> ().changeSprite(sprite [pick]);

@@ -13,7 +13,7 @@ public class SpotCreator : MonoBehaviour {
         transform.position = pos;
         GetComponent<ParticleSystem> ().Play ();
 
-        GameObject newSpot = Instantiate (spot) as GameObject;
+        GameObject newSpot = Instantiate (spot);
 
         newSpot.transform.position = pos;
         newSpot.GetComponent<Spot> ().spriteRenderer.sprite = sprite [Random.Range (0, sprite.Length)];
@@ -25,7 +25,7 @@ public class SpotCreator : MonoBehaviour {
         transform.position = pickedPiece.transform.position;
         GetComponent<ParticleSystem> ().Play ();
 
-        GameObject newSpot = Instantiate (spotDummy) as GameObject;
+        GameObject newSpot = Instantiate (spotDummy);
 
         newSpot.transform.parent = pickedPiece.transform;
 

@@ -273,10 +273,10 @@ public class Language : MonoBehaviour {
 			this.gameButtonsImage[  0].sprite = gameResourceButtonsImage[ 0];
 			this.gameButtonsImage[  1].sprite = gameResourceButtonsImage[ 1];
 			this.gameButtonsImage[  2].sprite = gameResourceButtonsImage[ 2];
-			((GUIGCButtonMusicToggle)this.gameButtonsImage[ 3].gameObject.GetComponent<GUIGCButtonMusicToggle>()).sprite[0] = gameResourceButtonsImage[ 3];
-			((GUIGCButtonMusicToggle)this.gameButtonsImage[ 3].gameObject.GetComponent<GUIGCButtonMusicToggle>()).sprite[1] = gameResourceButtonsImage[ 4];
-			((GUIGCButtonMusicToggle)this.gameButtonsImage[ 4].gameObject.GetComponent<GUIGCButtonMusicToggle>()).sprite[0] = gameResourceButtonsImage[ 3];
-			((GUIGCButtonMusicToggle)this.gameButtonsImage[ 4].gameObject.GetComponent<GUIGCButtonMusicToggle>()).sprite[1] = gameResourceButtonsImage[ 4];
+			this.gameButtonsImage[ 3].gameObject.GetComponent<GUIGCButtonMusicToggle>().sprite[0] = gameResourceButtonsImage[ 3];
+			this.gameButtonsImage[ 3].gameObject.GetComponent<GUIGCButtonMusicToggle>().sprite[1] = gameResourceButtonsImage[ 4];
+			this.gameButtonsImage[ 4].gameObject.GetComponent<GUIGCButtonMusicToggle>().sprite[0] = gameResourceButtonsImage[ 3];
+			this.gameButtonsImage[ 4].gameObject.GetComponent<GUIGCButtonMusicToggle>().sprite[1] = gameResourceButtonsImage[ 4];
 			this.gameButtonsImage[  5].sprite = gameResourceButtonsImage[ 5];
 			this.gameButtonsImage[  6].sprite = gameResourceButtonsImage[ 6];
 			this.gameButtonsImage[  7].sprite = gameResourceButtonsImage[ 7];
@@ -286,8 +286,8 @@ public class Language : MonoBehaviour {
 			this.gameButtonsImage[ 11].sprite = gameResourceButtonsImage[11];
 			this.gameButtonsImage[ 12].sprite = gameResourceButtonsImage[12];
 			this.gameButtonsImage[ 13].sprite = gameResourceButtonsImage[13];
-			((GUIISButtonGameContinue)this.gameButtonsImage[ 14].gameObject.GetComponent<GUIISButtonGameContinue>()).sprite[0] = gameResourceButtonsImage[14];
-			((GUIISButtonGameContinue)this.gameButtonsImage[ 14].gameObject.GetComponent<GUIISButtonGameContinue>()).sprite[1] = gameResourceButtonsImage[15];
+			this.gameButtonsImage[ 14].gameObject.GetComponent<GUIISButtonGameContinue>().sprite[0] = gameResourceButtonsImage[14];
+			this.gameButtonsImage[ 14].gameObject.GetComponent<GUIISButtonGameContinue>().sprite[1] = gameResourceButtonsImage[15];
 			this.gameButtonsImage[ 15].sprite = gameResourceButtonsImage[16];
 			this.gameButtonsImage[ 16].sprite = gameResourceButtonsImage[17];
 			this.gameButtonsImage[ 17].sprite = gameResourceButtonsImage[18];
