@@ -188,14 +188,14 @@ public class Level : MonoBehaviour
 	public void loadLevel(int level, bool resetLevelTime)
 	{
 		CurrentIndexLevel = level;
-		string[] data = new string[25];
+		string[] data = new string[Board.TOTAL_PIECES_BASE];
 
-for (int index = 0; index < 25; index++)
+for (int index = 0; index < Board.TOTAL_PIECES_BASE; index++)
 {
 			data[index] = levels[level].Substring(index * 4, 4);
 		}
 
-		for (int index = 0; index < 25; index++)
+		for (int index = 0; index < Board.TOTAL_PIECES_BASE; index++)
 		{
 			GameObject piece = null;
 
@@ -253,7 +253,7 @@ for (int index = 0; index < 25; index++)
 		float time;
 
 		try { time = float.Parse(levels[level].Substring(100, 4)); }
-		catch { time = 60; }
+		catch { time = DEFAULT_TIME; }
 		GameController.actualTime = time;
 			developerLevelTrich = false;
 		}
@@ -276,7 +276,7 @@ for (int index = 0; index < 25; index++)
 	{
 		string level = string.Empty;
 
-		for (int index = 0; index < 25; index++)
+		for (int index = 0; index < Board.TOTAL_PIECES_BASE; index++)
 		{
 			if (board.basePieces[index].GetComponent<Base>().sealer != null)
 			{

@@ -77,12 +77,12 @@ public abstract class Bug : MonoBehaviour {
         {
             do
             {
-                posBase = Random.Range(0, 25);
+                posBase = Random.Range(0, Board.TOTAL_PIECES_BASE);
             } while (board.basePieces[posBase].GetComponent<Base>().sealer != null);
         }
         else
         {
-            posBase = Random.Range(0, 25);
+            posBase = Random.Range(0, Board.TOTAL_PIECES_BASE);
         }
 
         newPos = new Vector3 (board.basePieces[posBase].transform.position.x, board.basePieces[posBase].transform.position.y, transform.position.z);

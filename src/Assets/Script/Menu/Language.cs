@@ -12,10 +12,10 @@ public class Language : MonoBehaviour {
 	public static Sprite[] gameResourceButtonsImage = new Sprite[]{};
 	public static Sprite[] gameResourceLabelsImage = new Sprite[]{};
 
-	public static string[] gamePrt = new string[55];
-	public static string[] gameEng = new string[55];
-	public static string[] gameJpn = new string[55];
-	public static string[] gameText = new string[55];
+	public static string[] gamePrt = new string[TOTAL_MESSAGES];
+	public static string[] gameEng = new string[TOTAL_MESSAGES];
+	public static string[] gameJpn = new string[TOTAL_MESSAGES];
+	public static string[] gameText = new string[TOTAL_MESSAGES];
 
 	
 	void Awake(){
