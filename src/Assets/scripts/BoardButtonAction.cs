@@ -38,9 +38,7 @@ public class BoardButtonAction : MonoBehaviour
         if (forth) {
             image.GetComponent<ImageAutoRotate> ().angle = 10.0f;
 
-            Quaternion rotation = image.transform.localRotation;
-
-            if (rotation[2] > 0.3f)
+            if (image.transform.localRotation[2] > 0.3f)
             {
                 forth = false;
                 back = true;

@@ -14,9 +14,7 @@ public class Pointer : MonoBehaviour {
 		
 		if (clickedDown) 
 		{		
-			Vector3 aux = this.transform.localScale;
-
-			if(aux.x <= finalScale.x + 0.01f)
+			if(this.transform.localScale.x <= finalScale.x + 0.01f)
 				this.gameObject.SetActive(false);
 			
 		} else {

@@ -24,12 +24,10 @@ public class GameMessage : MonoBehaviour
 		if(!string.IsNullOrEmpty(text))
 		{
 			if(time<0.5f){ time=0.5f;}
-			string[] temp = text.Split(new char[] {
-				'/'
-			});
-			for(int c = 0; c < temp.Length; c++)
+			string[] lines = text.Split('/');
+			for(int c = 0; c < lines.Length; c++)
 			{
-				MessageTextObject.line[c].text = temp[c];
+				MessageTextObject.line[c].text = lines[c];
 			}
 
 		}

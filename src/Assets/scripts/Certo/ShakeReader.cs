@@ -47,9 +47,7 @@ public class ShakeReader : MonoBehaviour {
 
 	void Update () 
 	{	
-		Vector3 accel = Input.acceleration;
-		
-		if( accel.x > ShakeReader.PEAK )
+		if( Input.acceleration.x > ShakeReader.PEAK )
 		{
 			peakXp = Time.time;
 		}		
