@@ -49,15 +49,15 @@ public class Frog : Bug {
         {
             try{
 
-                Piece pieces = basePiece.GetComponent<Base> ().sealer.GetComponent<Piece> ();
+                Piece piece = basePiece.GetComponent<Base> ().sealer.GetComponent<Piece> ();
 
                 //Nao suja peca selada
-                if (! pieces.IsSealed && pieces.name != "PecaNula(Clone)") 
+                if (! piece.IsSealed && piece.name != "PecaNula(Clone)") 
                 {
                     bool has_smudged_image = false;
                       
                     //Verifica peça ainda não está suja
-                    var childrenSprites = pieces.GetComponentsInChildren<Transform>();
+                    var childrenSprites = piece.GetComponentsInChildren<Transform>();
                     foreach (Transform childrenSprite in childrenSprites)
                     {
                         if (childrenSprite.gameObject.name == "Smudged(Clone)")
@@ -72,8 +72,8 @@ public class Frog : Bug {
                         print ("GetComponent<SpriteRenderer>().sprite: " + GetComponent<SpriteRenderer>().sprite);
                         print ("smudgedImage[0]: " + smudgedImage[0]);
                         GameObject newSmudge = Instantiate (smudge);
-                        newSmudge.transform.parent = pieces.transform;
-                        newSmudge.transform.position = new Vector3 (pieces.transform.position.x, pieces.transform.position.y, pieces.transform.position.z - 0.1f);
+                        newSmudge.transform.parent = piece.transform;
+                        newSmudge.transform.position = new Vector3 (piece.transform.position.x, piece.transform.position.y, piece.transform.position.z - 0.1f);
                         getout = true;
                     }
                 }

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class Pointer : MonoBehaviour {
 
-	Vector3 scale_1 = new Vector3(0.5f, 0.5f, 1);
-	Vector3 scale_2 = new Vector3(2.5f, 2.5f, 1);
+	Vector3 smallScale = new Vector3(0.5f, 0.5f, 1);
+	Vector3 largeScale = new Vector3(2.5f, 2.5f, 1);
 	Vector3 finalScale; 
 	bool clickedDown = false;
 	
@@ -28,8 +28,8 @@ public class Pointer : MonoBehaviour {
 	{
 		clickedDown = true;
 		this.GetComponent<SpriteRenderer>().color = !error ? Color.blue : Color.red;
-		this.transform.localScale = scale_2;
-		this.finalScale = scale_1;
+		this.transform.localScale = largeScale;
+		this.finalScale = smallScale;
 		this.gameObject.SetActive(true);
 	}
 
@@ -37,8 +37,8 @@ public class Pointer : MonoBehaviour {
 	{
 		clickedDown = false;
 		this.GetComponent<SpriteRenderer>().color = !error ? Color.blue : Color.red;
-		this.transform.localScale = scale_1;
-		this.finalScale = scale_2;
+		this.transform.localScale = smallScale;
+		this.finalScale = largeScale;
 		this.gameObject.SetActive(true);
 	}
 }

@@ -6,11 +6,11 @@ public class GUIDGCButtonLevelPrior : MonoBehaviour
 
     void OnMouseDown()
     {
-        bool m = false;
+        bool wasAtLevelZero = false;
 
         if (levelText.text.Equals("0"))
         {
-            m = true;
+            wasAtLevelZero = true;
         }
 
         Level.developerLevelTrich = true;
@@ -25,7 +25,7 @@ public class GUIDGCButtonLevelPrior : MonoBehaviour
 
         GUIDGCButtonGameContinue.RestartLevel = Level.CurrentIndexLevel == Level.temporaryLevel ? false : true;
 
-        if (m && !SaveController.easterEgg)
+        if (wasAtLevelZero && !SaveController.easterEgg)
         {
             SaveController.easterEgg = true;
             SaveController.updatePlayerPrefs("DZPEasterEgg");

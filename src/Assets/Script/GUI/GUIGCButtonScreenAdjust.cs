@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GUIGCButtonScreenAdjust : MonoBehaviour
 {
-    public static float t;
+    public static float lastTouchTime;
     public GameObject screenAdjustment;
 
     void OnDisable()
@@ -15,12 +15,12 @@ public class GUIGCButtonScreenAdjust : MonoBehaviour
     void OnMouseDown()
     {
         screenAdjustment.SetActive(true);
-        t = Time.time;
+        lastTouchTime = Time.time;
     }
 
     void Update()
     {
-        if (Time.time > (t + 2f))
+        if (Time.time > (lastTouchTime + 2f))
         {
             OnDisable();
         }

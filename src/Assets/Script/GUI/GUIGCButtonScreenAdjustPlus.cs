@@ -6,7 +6,7 @@ public class GUIGCButtonScreenAdjustPlus : MonoBehaviour
     {
         AudioController.playSoundEffect(1);
 
-        GUIGCButtonScreenAdjust.t = Time.time;
+        GUIGCButtonScreenAdjust.lastTouchTime = Time.time;
 
         if (Camera.main.orthographicSize - 0.1f > 6)
             Camera.main.orthographicSize -= 0.1f;
