@@ -39,7 +39,7 @@ public class Beetle : Bug {
 				if (base_.sealer.GetComponent<Piece> ().rotate ()) { // rotate retorna se ouve ou nao rotacao
 					contRotation = 0;
 				}
-			} catch (System.Exception e) {
+			} catch (System.Exception) {
 				basePiece = null;
 			}
 

@@ -5,8 +5,6 @@ public class CrumbCreator : MonoBehaviour {
     public GameObject crumb;
     public Sprite[] sprite;
 
-    private Spot tempCrumb;
-
     void Awake()
     {
         Piece.crumbleCreator = this;

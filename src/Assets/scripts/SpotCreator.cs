@@ -6,8 +6,6 @@ public class SpotCreator : MonoBehaviour {
     public GameObject spotDummy;
     public Sprite[] sprite;
 
-    private Spot tempSpot;
-
     public void fleck(Vector3 pos)
     {
         transform.position = pos;
